@@ -13,7 +13,7 @@ namespace Microsoft.Windows.Controls.NullableToggelButton
 
         public static readonly DependencyProperty BackgroundOpacityProperty =
             DependencyProperty.Register("BackgroundOpacity", typeof (double), typeof (NullableToggleButton),
-                                        new PropertyMetadata(null));
+                                        new PropertyMetadata(1.0));
 
         /// <summary>
         /// CLR wrapper over BackgroundOpacityProperty; bindings, styles and animations go through
@@ -27,7 +27,7 @@ namespace Microsoft.Windows.Controls.NullableToggelButton
 
         public static readonly DependencyProperty ImageCheckOpacityProperty =
             DependencyProperty.Register("ImageCheckOpacity", typeof (double), typeof (NullableToggleButton),
-                                        new PropertyMetadata(null));
+                                        new PropertyMetadata(1.0));
 
         /// <summary>
         /// Opacity applied to the check image.
@@ -40,7 +40,7 @@ namespace Microsoft.Windows.Controls.NullableToggelButton
 
         public static readonly DependencyProperty ImageDelOpacityProperty =
             DependencyProperty.Register("ImageDelOpacity", typeof (double), typeof (NullableToggleButton),
-                                        new PropertyMetadata(null));
+                                        new PropertyMetadata(1.0));
 
         /// <summary>
         /// Opacity applied to the delete image.
