@@ -565,11 +565,11 @@ namespace Microsoft.Windows.Controls {
     }
 
     /// <summary>
-    /// The text is cleared on every change. No name is taken from the new brush, so handlers of the
-    /// event below always see an empty SelectedColorText.
+    /// The text is set from the new brush before the event below is raised, so its handlers see the
+    /// new SelectedColorText.
     /// </summary>
     private void OnSelectedColorChanged(Brush oldValue, Brush newValue) {
-      this.SelectedColorText = string.Empty;
+      this.SelectedColorText = newValue != null ? newValue.ToString() : string.Empty;
 
       var args = new RoutedPropertyChangedEventArgs<Brush>(oldValue, newValue,
                                                            SelectedColorChangedEvent);

@@ -3,7 +3,7 @@ namespace Microsoft.Windows.Controls.PropertyGrid
     /// <summary>
     /// Read by the property grid to sort properties for display.
     /// </summary>
-    internal class PropertyOrderAttribute
+    internal class PropertyOrderAttribute : System.Attribute
     {
         /// <summary>
         /// Sort key for this property's position in the grid.

@@ -29,8 +29,8 @@ namespace Xceed.Wpf.Toolkit.PropertyGrid.Editors
         {
           var itemWithDescription = item as ComboItemWithDescription;
 
-          // Value.Equals throws if a described item holds a null Value.
-          if( ( itemWithDescription != null ) && itemWithDescription.Value.Equals( value ) )
+          // A described item whose Value is null matches a null value.
+          if( ( itemWithDescription != null ) && object.Equals( itemWithDescription.Value, value ) )
             return item;
         }
       }
