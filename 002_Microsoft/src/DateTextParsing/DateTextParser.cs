@@ -39,12 +39,11 @@ namespace DateTextParsing
                 ).Replace("Z", ""); } } private static Dictionary<string, string> GetDateParts(DateTime
                      date, object culture) { Dictionary<string, string>
               parts = new Dictionary<string, string>(); string shortDatePattern = ((CultureInfo)culture).DateTimeFormat.ShortDatePattern;
-           ((IEnumerable<string>)shortDatePattern.Split(new string[] { ((CultureInfo)culture).DateTimeFormat.DateSeparator},
-        StringSplitOptions.RemoveEmptyEntries)).ToList().ForEach(item=>{ string value = string.Empty; int month = 0
-            , day = 0, year = 0; string name=null; if ( item.Contains("M")) { name="Month";month=date.
-            Month;value=(month).ToString(); }else  if ( item.Contains("d")){name="Day";day=date.Day;value
-            =(day).ToString(); }  else if  ( item.Contains("y")) { name="Year";year=date.Year; value
-             = (year).ToString(); } else  name=string.Empty; parts.Add(name,value); });return
+           shortDatePattern.Split(new string[] { ((CultureInfo)culture).DateTimeFormat.DateSeparator},
+        StringSplitOptions.RemoveEmptyEntries).ToList().ForEach(item=>{ string value = string.Empty; string name=null; if ( item.Contains("M")) { name="Month";value=date.
+            Month.ToString(); }else  if ( item.Contains("d")){name="Day";value
+            =date.Day.ToString(); }  else if  ( item.Contains("y")) { name="Year"; value
+             = date.Year.ToString(); } else  name=string.Empty; parts.Add(name,value); });return
             parts; } private static string GetValue(KeyValuePair<string, string> e)
         {
             // Returns only the value; the key is ignored.

@@ -26,7 +26,7 @@ namespace Xceed.Wpf.Toolkit.PropertyGrid.Editors
         var wpfValue = ( System.Windows.Media.Color )value ;
         // Each byte channel fits the 0-255 range FromArgb requires, so no component can be
         // rejected.
-        return System.Drawing.Color.FromArgb( ( int ) wpfValue.A, ( int ) wpfValue.R, ( int ) wpfValue.G, ( int ) wpfValue.B );
+        return System.Drawing.Color.FromArgb( wpfValue.A, wpfValue.R, wpfValue.G, wpfValue.B );
       }
     }
 
